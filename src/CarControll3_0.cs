@@ -315,6 +315,29 @@ public class MainMenuBtns : MonoBehaviour
 	}
 }
 
+public class Exit_Controller : MonoBehaviour
+{
+	public bool is_popup;
+	public GameObject popup;
+	public GUITexture yes;
+	public GUITexture no;
+	
+	void Update(){
+	 if( popup.active && Input.touchCount >0 ){
+      foreach (Touch touch in Input.touches) {
+    if(touch.phase == TouchPhase.Ended){
+		if(yes.HitTest(touch.position))
+			Application.Quit();
+		if(no.HitTest(touch.position))
+			is_popup=false;
+	}
+	}
+	}
+	// The popup shows exactly while is_popup is set.
+	popup.active=is_popup;
+	}
+}
+
 public class MainMenuMusic : MonoBehaviour
 {
 	
