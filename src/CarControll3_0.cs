@@ -11,6 +11,16 @@ public class Rotate : MonoBehaviour{
 	}
 }
 
+// Receives doPaoused from the pause button and the pause menu; the race itself is not part of this code.
+public class CarControll3_0 : MonoBehaviour
+{
+	public void doPaoused(bool paused){
+		if(paused)
+			Time.timeScale=0;
+		else Time.timeScale=1;
+	}
+}
+
 public enum pouseBtn{
 resume,
 replay,
@@ -67,9 +77,8 @@ public class pauseMenu : MonoBehaviour
 			break;
 			
 			case pouseBtn.replay:
-			ads_controller.SendMessage("showads");
-			// Replay does not reset Time.timeScale, so the reloaded level starts with whatever
-			// scale the pause left in place.
+			ads_controller.SendMessage("show_interstitial_admob");
+			Time.timeScale=1;
 			Application.LoadLevel(1);
 			break;
 			
@@ -174,7 +183,7 @@ public class GameOverMenu : MonoBehaviour
 		switch(BtnType)
 		{
 			case gameOverBtn.replay:
-			ads_controller.SendMessage("showads");
+			ads_controller.SendMessage("show_interstitial_admob");
 			Application.LoadLevel(1);
 			break;
 			
