@@ -1,6 +1,5 @@
-// The start: does the Unity player's part on the stand-in in stubs/, with the two levels built from the
-// real scripts; a typed button's name taps it, "escape" presses Back, a number lets that many seconds
-// pass and "show NAME" makes that object active. Each line prints the level and its live objects.
+// The start: does the Unity player's part on the stand-in in stubs/, on two levels built from the scripts,
+// and runs what is typed (see README.md); each line prints the level and its live objects.
 using UnityEngine;
 
 Player.levels = Levels.all;
