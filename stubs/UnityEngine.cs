@@ -32,8 +32,9 @@ namespace UnityEngine
 		public static GameObject Find(string name) => Player.live.FirstOrDefault(o => o.name == name);
 		public void SendMessage(string methodName, object value = null)
 		{
-			if (!components.OfType<MonoBehaviour>().Select(s => s.Receive(methodName, value)).ToList().Contains(true))
-				Console.WriteLine("SendMessage " + methodName + " has no receiver!");
+			var received = false;
+			foreach (var s in components.OfType<MonoBehaviour>()) received |= s.Receive(methodName, value);
+			if (!received) Console.WriteLine("SendMessage " + methodName + " has no receiver!");
 		}
 	}
 	public class Component
