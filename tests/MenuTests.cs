@@ -36,7 +36,6 @@ public class MenuTests
 		Start(0);
 		Player.Tap("exit");
 		Assert.True(Player.Tap("no"));
-		Player.Frame(0);
 		Assert.Null(GameObject.Find("popup"));
 		Assert.False(Player.quit);
 		Player.Tap("exit");
